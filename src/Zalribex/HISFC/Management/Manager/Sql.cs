@@ -4,7 +4,6 @@ using System.Data.OracleClient;
 using System.Windows.Forms;
 using Zalribex.NFC.Management;
 using Zalribex.HISFC.Object;
-using FarPoint.Win.Spread;
 
 namespace Zalribex.HISFC.Management.Manager
 {

@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+
+namespace Zalribex.NFC.Interface.Controls
+{
+	public class NeuCheckBox : CheckBox
+	{
+		private StyleType style;
+
+		public StyleType Style
+		{
+			get { return this.style; }
+			set { this.style = value; }
+		}
+	}
+}
