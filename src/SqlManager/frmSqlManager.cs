@@ -1550,13 +1550,12 @@ namespace SqlManager
 			TreeNode nextNode = node;
 			while (true)
 			{
-				// Returns the first child of the first node, from the given node onward, that has
-				// any children. Callers that then take Nodes[0] expect the result itself to have
-				// children.
+				// Returns the first child that has children of the first node, from the given node
+				// onward, that has such a child, so callers can take its Nodes[0].
 				foreach (TreeNode tn in nextNode.Nodes)
 				{
 					//Modual节点的子节点的数目不为0
-					if (nextNode.Nodes.Count > 0)
+					if (tn.Nodes.Count > 0)
 					{
 						//返回Modual节点中的某一个不为空的子节点
 						return tn;

@@ -55,7 +55,7 @@ namespace SqlManager.Tests
 			using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["SqlManager"].ConnectionString))
 			{
 				connection.Open();
-				using (var reader = new NpgsqlCommand("SELECT ID, MODUAL || '/' || TYPE || '/' || NAME1 FROM " + table, connection).ExecuteReader())
+				using (var reader = new NpgsqlCommand("SELECT ID, concat(MODUAL, '/', TYPE, '/', NAME1) FROM " + table, connection).ExecuteReader())
 					while (reader.Read()) result[reader.GetString(0)] = reader.GetString(1);
 			}
 			return result;
