@@ -683,6 +683,8 @@ namespace SqlManager
 
 			foreach(DataRow dr in table.Rows)
 			{
+				// Rows deleted since the last save stay in the table until then; they have no tree node.
+				if(dr.RowState==DataRowState.Deleted) continue;
 				TreeNode parnetNode=null;
 				foreach(TreeNode tn in rootNode.Nodes)
 				{

@@ -115,6 +115,24 @@ namespace SqlManager.Tests
 		}
 
 		[Fact]
+		public void Import_after_a_pending_delete_keeps_the_deleted_statement_out_of_the_tree()
+		{
+			string file = Path.Combine(folder, "one.xml");
+			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><设置><Fee><Query>" +
+				"<SQL ID=\"Fee.Query.9\"><![CDATA[select 9]]></SQL></Query></Fee></设置>");
+			FormHarness.Run(h =>
+			{
+				h.Select("Reg\\Save\\Reg.Save.1");
+				h.Call("DelmenuItem_Click", null, EventArgs.Empty);
+				h.FileNames.Enqueue(file);
+				h.Click("导入");
+				Assert.Equal(new[] { "导入完毕！" }, h.Messages);
+				Assert.NotNull(h.Node("Fee\\Query\\Fee.Query.9"));
+				Assert.Null(h.Node("Reg\\Save\\Reg.Save.1"));
+			});
+		}
+
+		[Fact]
 		public void Import_replaces_the_codes_that_HisCode_xml_names()
 		{
 			string file = Path.Combine(folder, "codes.xml");
