@@ -20,6 +20,7 @@ namespace SqlManager.Tests
 			h.Call("DelmenuItem_Click", null, EventArgs.Empty);
 			h.Select("Fee\\Query\\Fee.Query.1");
 			h.Field<Control>("RichSql").Text = "select 'one'";
+			h.Field<Control>("txtMemo").Text = "Fee's first";
 			h.Call("ChangeNodeName", h.Tree, "Fee.Query.1", "Fee.Query.One", h.Field<DataSet>("ds"));
 		}
 
@@ -37,6 +38,7 @@ namespace SqlManager.Tests
 			Assert.Equal(new[] { "Fee.Query.2", "Fee.Query.3", "Fee.Query.One" }, stored.Keys.OrderBy(k => k));
 			Assert.Equal("Fee/Query/select 'one'", stored["Fee.Query.One"]);
 			Assert.Equal("Fee/Query/ ", stored["Fee.Query.3"]);
+			Assert.Equal("Fee's first", FormHarness.Execute("SELECT MEMO FROM COM_SQL WHERE ID='Fee.Query.One'"));
 		}
 
 		[Fact]
