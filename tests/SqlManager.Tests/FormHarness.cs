@@ -38,9 +38,8 @@ namespace SqlManager.Tests
 
 		public static object Execute(string sql, params object[] namesAndValues)
 		{
-			using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["SqlManager"].ConnectionString))
+			using (var connection = Open())
 			{
-				connection.Open();
 				var command = new NpgsqlCommand(sql, connection);
 				for (int i = 0; i < namesAndValues.Length; i += 2)
 					command.Parameters.AddWithValue((string)namesAndValues[i], namesAndValues[i + 1]);
@@ -48,13 +47,19 @@ namespace SqlManager.Tests
 			}
 		}
 
+		private static NpgsqlConnection Open()
+		{
+			var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["SqlManager"].ConnectionString);
+			connection.Open();
+			return connection;
+		}
+
 		/// <summary>The statement texts in COM_SQL (or another table) by ID.</summary>
 		public static Dictionary<string, string> Stored(string table = "COM_SQL")
 		{
 			var result = new Dictionary<string, string>();
-			using (var connection = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["SqlManager"].ConnectionString))
+			using (var connection = Open())
 			{
-				connection.Open();
 				using (var reader = new NpgsqlCommand("SELECT ID, concat(MODUAL, '/', TYPE, '/', NAME1) FROM " + table, connection).ExecuteReader())
 					while (reader.Read()) result[reader.GetString(0)] = reader.GetString(1);
 			}

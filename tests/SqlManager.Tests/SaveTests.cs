@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -81,7 +80,7 @@ namespace SqlManager.Tests
 			FormHarness.Run(h =>
 			{
 				h.Answers.Enqueue(DialogResult.Yes);
-				typeof(frmSqlManager).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(h.Form, new object[] { Keys.F11 });
+				h.Call("ProcessDialogKey", Keys.F11);
 				Assert.Equal("Success", h.Messages.Last());
 			});
 			Assert.Equal(FormHarness.Stored(), FormHarness.Stored("COM_SQL_TEMP"));

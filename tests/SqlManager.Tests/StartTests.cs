@@ -11,10 +11,7 @@ namespace SqlManager.Tests
 		[Fact]
 		public void Load_puts_every_row_in_the_tree_by_module_and_type()
 		{
-			FormHarness.ResetDatabase(
-				new[] { "Fee.Query.1", "Fee", "Query", "select 1" },
-				new[] { "Fee.Query.2", "Fee", "Query", "select 2" },
-				new[] { "Reg.Save.1", "Reg", "Save", "insert 1" });
+			FormHarness.ResetDatabase(Rows.Three);
 			FormHarness.Run(h =>
 			{
 				Assert.Equal("Sql管理工具", h.Form.Text);
