@@ -22,7 +22,6 @@ namespace Zalribex.NFC.Interface.Classes
 				waitForm.FormBorderStyle = FormBorderStyle.None;
 				waitForm.StartPosition = FormStartPosition.CenterScreen;
 				waitForm.ShowInTaskbar = false;
-				waitForm.TopMost = true;
 				waitForm.Size = new Size(360, 60);
 				Label label = new Label();
 				label.Dock = DockStyle.Fill;
