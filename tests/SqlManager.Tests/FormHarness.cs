@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
@@ -66,21 +67,40 @@ namespace SqlManager.Tests
 			return result;
 		}
 
-		/// <summary>Runs a test body on a thread of its own that can show windows.</summary>
+		private static readonly BlockingCollection<Action> bodies = StartWindowThread();
+
+		/// <summary>
+		/// Starts the one thread that shows every test's windows, as the program has one. Mono's X11
+		/// driver hands a window's X events only to the thread that made it, so windows made on a
+		/// thread of each test's own stayed on the display after that thread had ended.
+		/// </summary>
+		private static BlockingCollection<Action> StartWindowThread()
+		{
+			var queue = new BlockingCollection<Action>();
+			var thread = new Thread(() => { foreach (Action action in queue.GetConsumingEnumerable()) action(); });
+			thread.IsBackground = true;
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			return queue;
+		}
+
+		/// <summary>Runs a test body on the thread that shows the tests' windows.</summary>
 		public static void Run(Action<FormHarness> body)
 		{
 			Exception error = null;
-			var thread = new Thread(() =>
+			using (var done = new ManualResetEventSlim())
 			{
-				try
+				bodies.Add(() =>
 				{
-					using (var harness = new FormHarness()) body(harness);
-				}
-				catch (Exception ex) { error = ex; }
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			thread.Join();
+					try
+					{
+						using (var harness = new FormHarness()) body(harness);
+					}
+					catch (Exception ex) { error = ex; }
+					done.Set();
+				});
+				done.Wait();
+			}
 			if (error != null) throw new Exception(error.Message, error);
 		}
 
@@ -166,6 +186,9 @@ namespace SqlManager.Tests
 		{
 			timer.Dispose();
 			Form.Dispose();
+			// Mono only queues the windows' destruction; a pass through the messages sends it on
+			// before the thread waits for the next test.
+			Application.DoEvents();
 		}
 	}
 }
