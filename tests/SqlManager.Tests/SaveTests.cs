@@ -85,5 +85,19 @@ namespace SqlManager.Tests
 			});
 			Assert.Equal(FormHarness.Stored(), FormHarness.Stored("COM_SQL_TEMP"));
 		}
+
+		[Fact]
+		public void F11_stops_with_the_ID_whose_backup_row_is_already_there()
+		{
+			FormHarness.Execute("INSERT INTO COM_SQL_TEMP(ID,MEMO) VALUES('Fee.Query.2','old memo')");
+			FormHarness.Run(h =>
+			{
+				h.Answers.Enqueue(DialogResult.Yes);
+				h.Call("ProcessDialogKey", Keys.F11);
+				Assert.Equal("导入发生错误Fee.Query.2", h.Messages.Last());
+				Assert.DoesNotContain("Success", h.Messages);
+			});
+			Assert.Equal("old memo", FormHarness.Execute("SELECT MEMO FROM COM_SQL_TEMP WHERE ID='Fee.Query.2'"));
+		}
 	}
 }

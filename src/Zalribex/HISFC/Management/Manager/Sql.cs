@@ -218,8 +218,11 @@ namespace Zalribex.HISFC.Management.Manager
                 MessageBox.Show(ex.Message);
                 return -1;
             }
-                // Uses the same two-step write as InsertSqlInfo, but against COM_SQL_Temp. The
-                // text column is chosen by the connection type in the same way.
+            if(i==-1)return -1;
+            else
+            {
+                // The same two-step write as InsertSqlInfo, but against COM_SQL_Temp: a failed
+                // insert ends it. The text column is chosen by the connection type in the same way.
                 string sql="";
                 if (Connection.Instance.GetType() == typeof(OracleConnection))
                 {
@@ -246,6 +249,7 @@ namespace Zalribex.HISFC.Management.Manager
                     Err = "更新SQL语句信息出错\n"+ex.Message;
                     return -1;
                 }
+            }
         }
         /// <summary>
         /// 删除SQL的信息；
