@@ -1338,7 +1338,8 @@ namespace SqlManager
 		}
 
 		/// <summary>
-		/// Saves added rows first, then deleted, then modified, all on one shared transaction. Any
+		/// Saves deleted rows first, then modified, then added, so an added row can take an ID that a
+		/// deleted or renamed row frees, all on one shared transaction. Any
 		/// failed statement rolls back, clears allFlag and skips both AcceptChanges and Commit, so
 		/// the DataTable keeps its pending row states and the user can press Save again. Later
 		/// steps still run after a rollback, so one failure can show several messages.
@@ -1358,34 +1359,6 @@ namespace SqlManager
             string step2ErrorMessage = "";
 			DataRow drTemp;
             NeuSqlManagerObject info;
-			DataRow[] addDrs=ds.Tables["Com_Sql"].Select("",null,DataViewRowState.Added);
-			for(int i=0;i<addDrs.Length;i++)
-			{
-				drTemp=addDrs[i];
-                info = new NeuSqlManagerObject();
-				info.ID=drTemp["ID"].ToString();
-				info.Name=drTemp["NAME1"].ToString();
-				info.Memo=drTemp["MEMO"].ToString();
-				info.Type=drTemp["TYPE"].ToString();
-				info.SpellCode=drTemp["SPELL_CODE"].ToString();
-				info.Modual=drTemp["MODUAL"].ToString();
-				info.Input=drTemp["INPUT"].ToString();
-				info.Output=drTemp["OUTPUT"].ToString();
-				if(sql.InsertSqlInfo(info)==-1)
-				{
-					PublicTrans.RollBack();
-					step1ErrorMessage=drTemp["id"].ToString();
-					step1ErrorMessage+="\n";
-					step1Flag=true;
-					allFlag=false;
-				}
-			}
-			if(step1Flag)
-			{
-				MessageBox.Show("添加失败！\n"+step1ErrorMessage);
-				Function.HideWaitForm();
-			}
-
 			// Deleted rows no longer expose current values, so the ID has to be read from the
 			// Original version. Column 0 is ID because initialTable adds ID first; changing the
 			// column order would make this delete a different key.
@@ -1438,6 +1411,34 @@ namespace SqlManager
 			if(step2Flag)
 			{
                 MessageBox.Show("修改失败\n" + step2ErrorMessage);
+				Function.HideWaitForm();
+			}
+
+			DataRow[] addDrs=ds.Tables["Com_Sql"].Select("",null,DataViewRowState.Added);
+			for(int i=0;i<addDrs.Length;i++)
+			{
+				drTemp=addDrs[i];
+                info = new NeuSqlManagerObject();
+				info.ID=drTemp["ID"].ToString();
+				info.Name=drTemp["NAME1"].ToString();
+				info.Memo=drTemp["MEMO"].ToString();
+				info.Type=drTemp["TYPE"].ToString();
+				info.SpellCode=drTemp["SPELL_CODE"].ToString();
+				info.Modual=drTemp["MODUAL"].ToString();
+				info.Input=drTemp["INPUT"].ToString();
+				info.Output=drTemp["OUTPUT"].ToString();
+				if(sql.InsertSqlInfo(info)==-1)
+				{
+					PublicTrans.RollBack();
+					step1ErrorMessage=drTemp["id"].ToString();
+					step1ErrorMessage+="\n";
+					step1Flag=true;
+					allFlag=false;
+				}
+			}
+			if(step1Flag)
+			{
+				MessageBox.Show("添加失败！\n"+step1ErrorMessage);
 				Function.HideWaitForm();
 			}
             Function.HideWaitForm();

@@ -61,6 +61,21 @@ namespace SqlManager.Tests
 		}
 
 		[Fact]
+		public void Save_stores_a_statement_added_under_the_ID_of_one_deleted_before_it()
+		{
+			FormHarness.Run(h =>
+			{
+				h.Select("Fee\\Query\\Fee.Query.1");
+				h.Call("DelmenuItem_Click", null, EventArgs.Empty);
+				h.Select("Fee\\Query");
+				h.Call("AddChildmenuItem_Click", null, EventArgs.Empty);
+				h.Click("保存");
+				Assert.Equal(new[] { "保存成功！" }, h.Messages);
+			});
+			Assert.Equal("Fee/Query/ ", FormHarness.Stored()["Fee.Query.1"]);
+		}
+
+		[Fact]
 		public void Exit_with_pending_edits_asks_and_saves_on_yes()
 		{
 			FormHarness.Run(h =>
