@@ -1502,14 +1502,20 @@ namespace SqlManager
 					case 1:
 						// The start node depends on depth. A type or leaf start moves forward with
 						// the getNext helpers, so a search continues after the current match
-						// instead of finding it again.
-						beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]).Nodes[0];
+						// instead of finding it again. Where no statement follows, the helpers give
+						// null and the search reports no match.
+						beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]);
+						if (beginSearchNode != null) beginSearchNode = beginSearchNode.Nodes[0];
 						break;
 					case 2:
-						beginSearchNode = getNextNotNullModualNode(beginSearchNode).Nodes[0];
+						beginSearchNode = getNextNotNullModualNode(beginSearchNode);
+						if (beginSearchNode != null) beginSearchNode = beginSearchNode.Nodes[0];
 						break;
 					case 3:
-						beginSearchNode = getNextNotNullTypeNode(beginSearchNode).Nodes[0];
+						// When this type and the types after it are empty, the later modules follow.
+						TreeNode typeNode = getNextNotNullTypeNode(beginSearchNode);
+						if (typeNode == null) typeNode = getNextNotNullModualNode(beginSearchNode.Parent.NextNode);
+						beginSearchNode = typeNode == null ? null : typeNode.Nodes[0];
 						break;
 					case 4:
 						beginSearchNode = this.getNextNode(beginSearchNode);
@@ -1519,7 +1525,8 @@ namespace SqlManager
 			else
 			{
                 beginSearchNode = treeView.Nodes[0];
-				beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]).Nodes[0];
+				beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]);
+				if (beginSearchNode != null) beginSearchNode = beginSearchNode.Nodes[0];
 			}
             //开始搜索
 			while (true)

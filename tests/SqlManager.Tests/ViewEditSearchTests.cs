@@ -80,5 +80,31 @@ namespace SqlManager.Tests
 				Assert.Equal(new[] { "没有找到匹配的项！" }, h.Messages);
 			});
 		}
+
+		[Fact]
+		public void Search_passes_over_nodes_without_statements()
+		{
+			FormHarness.Run(h =>
+			{
+				foreach (string leaf in new[] { "Fee\\Query\\Fee.Query.1", "Fee\\Query\\Fee.Query.2" })
+				{
+					h.Select(leaf);
+					h.Call("DelmenuItem_Click", null, EventArgs.Empty);
+				}
+				h.Select("");
+				h.Call("AddChildmenuItem_Click", null, EventArgs.Empty);
+				h.Field<Control>("txtRearch").Text = "save";
+				h.Field<CheckBox>("checkBoxRoot").Checked = false;
+				h.Call("neuBRearch_Click", null, EventArgs.Empty);
+				Assert.Equal("Reg.Save.1", h.Tree.SelectedNode.Text);
+				h.Field<CheckBox>("checkBoxRoot").Checked = true;
+				h.Select("Fee\\Query");
+				h.Call("neuBRearch_Click", null, EventArgs.Empty);
+				Assert.Equal("Reg.Save.1", h.Tree.SelectedNode.Text);
+				h.Select("模块名称1");
+				h.Call("neuBRearch_Click", null, EventArgs.Empty);
+				Assert.Equal(new[] { "没有找到匹配的项！" }, h.Messages);
+			});
+		}
 	}
 }
