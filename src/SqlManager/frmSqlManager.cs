@@ -559,8 +559,9 @@ namespace SqlManager
 					info.Name=sql;
 					// Element nesting gives the tree position: the grandparent element is the
 					// module and the parent element is the type. An SQL element placed directly
-					// under the root reads its type from the root name.
-					if(xmlNode.ParentNode.ParentNode!=null)
+					// under the root reads its type from the root name, and one directly under a
+					// module element, as an empty type is exported, has an empty type.
+					if(xmlNode.ParentNode.ParentNode is XmlElement)
 					{
 						info.Modual=xmlNode.ParentNode.ParentNode.Name;
 					}
@@ -569,6 +570,11 @@ namespace SqlManager
 						info.Modual="设置";
 					}
 					info.Type=xmlNode.ParentNode.Name;
+					if(xmlNode.ParentNode.ParentNode==xmlDoc.DocumentElement)
+					{
+						info.Modual=info.Type;
+						info.Type="";
+					}
 					info.IsValid="1";
 					foreach(XmlAttribute att in xmlNode.Attributes)
 					{						
