@@ -462,22 +462,22 @@ namespace SqlManager
 				//模块
 				if(neuTreeView.SelectedNode.Parent.Parent==null)
 				{
-					condition="MODUAL='"+neuTreeView.SelectedNode.Text+"'";
+					condition="MODUAL='"+neuTreeView.SelectedNode.Text.Replace("'","''")+"'";
 				}
 				else
 				{
 					//子模块
 					if(neuTreeView.SelectedNode.Parent.Parent.Parent==null)
 					{
-						condition="MODUAL='"+neuTreeView.SelectedNode.Parent.Text+"'"+
-							"and TYPE='"+neuTreeView.SelectedNode.Text+"'";
+						condition="MODUAL='"+neuTreeView.SelectedNode.Parent.Text.Replace("'","''")+"'"+
+							"and TYPE='"+neuTreeView.SelectedNode.Text.Replace("'","''")+"'";
 					}
 					else
 					{
 						//SQL语句
 						if(neuTreeView.SelectedNode.Parent.Parent.Parent.Parent==null)
 						{
-							condition="ID='"+neuTreeView.SelectedNode.Text+"'";
+							condition="ID='"+neuTreeView.SelectedNode.Text.Replace("'","''")+"'";
 						}
 					}
 				}
@@ -627,7 +627,7 @@ namespace SqlManager
 			foreach(NeuSqlManagerObject info in alLoadFromTable)
 			{
 				DataRow[] drs=
-					table.Select("ID='"+info.ID+"'");
+					table.Select("ID='"+info.ID.Replace("'","''")+"'");
 
 				//已存在此记录，处理update
 				if(drs.Length>=1)
@@ -882,7 +882,7 @@ namespace SqlManager
 					int t=1;
 					for(t=1;t<int.MaxValue;t++)
 					{
-						if(ds.Tables["Com_Sql"].Select("ID='"+str+t.ToString()+"'").Length==0)
+						if(ds.Tables["Com_Sql"].Select("ID='"+(str+t.ToString()).Replace("'","''")+"'").Length==0)
 						{
 							break;
 						}
@@ -903,7 +903,7 @@ namespace SqlManager
 
 		private void DelmenuItem_Click(object sender, System.EventArgs e)
 		{
-			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Split('\\');
+			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
 			int n=tempString.Length;
 			string condition="";
 			switch(n)
@@ -984,7 +984,7 @@ namespace SqlManager
 		private void mItem_Click(object sender, System.EventArgs e)
 		{
 			MenuItem m=(MenuItem)sender;
-			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Split('\\');
+			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
 			int n=tempString.Length;
 			string condition="";
 			condition="MODUAL='"+tempString[1]+"'"+
@@ -1015,7 +1015,7 @@ namespace SqlManager
 		{
 			MenuItem m=(MenuItem)sender;//子模块
 			MenuItem n=(MenuItem)m.Parent;//模块
-			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Split('\\');
+			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
 			int s=tempString.Length;
 			string condition="";
 			condition="MODUAL='"+tempString[1]+"'"+
@@ -1184,7 +1184,7 @@ namespace SqlManager
 						MessageBox.Show("同级结点下不允许起相同的名字！");
 						return -1;
 					}
-					drs= ds.Tables["Com_Sql"].Select("MODUAL='"+oldText+"'");
+					drs= ds.Tables["Com_Sql"].Select("MODUAL='"+oldText.Replace("'","''")+"'");
 					foreach(DataRow dr in drs)
 					{
 						dr["MODUAL"]=NewText;
@@ -1203,8 +1203,8 @@ namespace SqlManager
 						MessageBox.Show("同级结点下不允许起相同的名字！");
 						return -1;
 					}
-					tempString=treeView.SelectedNode.FullPath.Split('\\');
-					sd= ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+"and TYPE='"+oldText+"'");
+					tempString=treeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
+					sd= ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+"and TYPE='"+oldText.Replace("'","''")+"'");
 					foreach(DataRow dr in sd)
 					{
 						dr["TYPE"]=NewText;
@@ -1221,9 +1221,9 @@ namespace SqlManager
 						MessageBox.Show("已存在"+NewText+"该节点！");
 						return -1;
 					}
-					tempString=treeView.SelectedNode.FullPath.Split('\\');
+					tempString=treeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
 					tt = ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+
-						"and TYPE='"+tempString[2]+"'"+"and ID='"+oldText+"'");
+						"and TYPE='"+tempString[2]+"'"+"and ID='"+oldText.Replace("'","''")+"'");
 					foreach(DataRow dr in tt)
 					{
 						dr["ID"]=NewText;
@@ -1284,7 +1284,7 @@ namespace SqlManager
 			}
 			else
 			{
-				DataRow[] drs=ds.Tables["Com_Sql"].Select("ID='"+e.Node.Text+"'");
+				DataRow[] drs=ds.Tables["Com_Sql"].Select("ID='"+e.Node.Text.Replace("'","''")+"'");
 				foreach(DataRow dr in drs)
 				{
 					this.txtId.Text=dr["ID"].ToString();
@@ -1321,7 +1321,7 @@ namespace SqlManager
 		{
 			// The row is found only by txtId. When no leaf is selected, txtId is empty, nothing
 			// matches and no edit is recorded.
-			DataRow[] drs=ds.Tables["Com_Sql"].Select("ID='"+this.txtId.Text+"'");
+			DataRow[] drs=ds.Tables["Com_Sql"].Select("ID='"+this.txtId.Text.Replace("'","''")+"'");
 			if(drs.Length!=0)
 			{
 				foreach(DataRow dr in drs)
