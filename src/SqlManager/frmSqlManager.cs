@@ -332,6 +332,7 @@ namespace SqlManager
 				case "浏览":
 					BrowseFrmSqlManager browserFrmSqlManager=new BrowseFrmSqlManager(ds);
 					browserFrmSqlManager.ShowDialog(this);
+					browserFrmSqlManager.Dispose();
 					// Selects the ID chosen in the browse dialog, searching from the first leaf.
 					// The search runs even if the dialog was closed without picking an ID.
 					Rearch(neuTreeView, BrowseFrmSqlManager.strId,false);
