@@ -292,7 +292,11 @@ namespace SqlManager
 					{
 						Function.ShowWaitForm("正在读取XML..........");
 						Application.DoEvents();
-						loadSqlFromXml(openDialog.FileName);
+						if(loadSqlFromXml(openDialog.FileName)==-1)
+						{
+							Function.HideWaitForm();
+							break;
+						}
 						Function.ShowWaitForm("正在填充DataTable..........");
 						Application.DoEvents();
 						loadSqlFromArrayListToDataTable(ds.Tables["Com_Sql"]);
@@ -314,17 +318,23 @@ namespace SqlManager
 					openPartDialog.Filter="xml Files(*.xml)|*.xml";			
 					if(openPartDialog.ShowDialog()==DialogResult.OK)
 					{
+						bool overLay=inportIsOverLay;
 						inportIsOverLay=true;
 						Function.ShowWaitForm("正在读取XML,请等待..........");
 						Application.DoEvents();
-						loadSqlFromXml(openPartDialog.FileName);
+						if(loadSqlFromXml(openPartDialog.FileName)==-1)
+						{
+							inportIsOverLay=overLay;
+							Function.HideWaitForm();
+							break;
+						}
 						Function.ShowWaitForm("正在填充DataTable,请等待..........");
 						Application.DoEvents();
 						loadSqlFromArrayListToDataTable(ds.Tables["Com_Sql"]);
 						Function.ShowWaitForm("正在生产树,请等待..........");
 						Application.DoEvents();
 						loadSqlFromDataTableToSetTreeView(neuTreeView,ds.Tables["Com_Sql"]);
-						inportIsOverLay=false;
+						inportIsOverLay=overLay;
 						Function.HideWaitForm();
 						MessageBox.Show("导入完毕！");
 					}
@@ -508,7 +518,7 @@ namespace SqlManager
 		/// 从XML中读入所有数据
 		/// </summary>
 		/// <param name="fileName"></param>
-		/// <returns></returns>
+		/// <returns>成功返回0，读取出错返回-1</returns>
 		private int loadSqlFromXml(string fileName)
 		{
 			alLoadFromTable.Clear();			
@@ -528,6 +538,7 @@ namespace SqlManager
 			catch(Exception e)
 			{
 				MessageBox.Show(e.Message);
+				return -1;
 			}
             
             // Every SQL element at any depth is read. The ID is taken from the first attribute by
@@ -598,9 +609,10 @@ namespace SqlManager
 					alLoadFromTable.Add(info);
 				}
 			}
-			catch
+			catch(Exception e)
 			{
-				
+				MessageBox.Show(e.Message);
+				return -1;
 			}
 			return 0;
 		}
