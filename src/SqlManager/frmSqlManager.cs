@@ -946,7 +946,11 @@ namespace SqlManager
 			{
 				dr.Delete();
 			}
+			TreeNode parentNode=this.neuTreeView.SelectedNode.Parent;
 			this.neuTreeView.SelectedNode.Remove();
+			// The tree selects no node when the last one in sight goes, and its next click then
+			// reports a selection of none; the parent takes the selection instead.
+			if(this.neuTreeView.SelectedNode==null) this.neuTreeView.SelectedNode=parentNode;
 		}
 		
 		/// <summary>

@@ -22,6 +22,13 @@ namespace SqlManager.Tests
 			Application.DoEvents();
 		}
 
+		private static void Press(FormHarness h, MouseButtons button, System.Drawing.Point at, bool release)
+		{
+			var press = new MouseEventArgs(button, 1, at.X + 4, at.Y + 4, 0);
+			foreach (string handler in release ? new[] { "OnMouseDown", "OnMouseUp" } : new[] { "OnMouseDown" })
+				typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(h.Tree, new object[] { press });
+		}
+
 		private static string[] Texts(TreeNode node) { return node.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
 
 		[Fact]
@@ -91,11 +98,16 @@ namespace SqlManager.Tests
 		{
 			FormHarness.Run(h =>
 			{
-				h.Select("Fee\\Query");
+				// The last node in sight, picked with the right button as the menu opens, then a
+				// click in the empty part of the tree.
+				h.Node("Reg").Expand();
+				Application.DoEvents();
+				Press(h, MouseButtons.Right, h.Node("Reg\\Save").Bounds.Location, false);
 				h.Call("DelmenuItem_Click", null, EventArgs.Empty);
-				Assert.Null(h.Node("Fee\\Query"));
-				Assert.Equal(2, h.Table.Select("", "", DataViewRowState.Deleted).Length);
-				Assert.Equal(DataRowState.Unchanged, h.Table.Rows.Find("Reg.Save.1").RowState);
+				Press(h, MouseButtons.Left, new System.Drawing.Point(5, h.Tree.Height - 9), true);
+				Assert.Null(h.Node("Reg\\Save"));
+				Assert.Single(h.Table.Select("", "", DataViewRowState.Deleted));
+				Assert.Equal(DataRowState.Unchanged, h.Table.Rows.Find("Fee.Query.1").RowState);
 			});
 		}
 
