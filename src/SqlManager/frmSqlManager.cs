@@ -686,6 +686,8 @@ namespace SqlManager
 		{
 			treeView.BeginUpdate();
 			treeView.Nodes.Clear();
+			// The tree may still hold a node it no longer shows as its selected node.
+			treeView.SelectedNode=null;
 
 			System.Windows.Forms.TreeNode rootNode = null;
 			if(treeView.Nodes.Count==0)

@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
@@ -129,6 +130,10 @@ namespace SqlManager.Tests
 				Assert.Equal(new[] { "导入完毕！" }, h.Messages);
 				Assert.NotNull(h.Node("Fee\\Query\\Fee.Query.9"));
 				Assert.Null(h.Node("Reg\\Save\\Reg.Save.1"));
+				// A search from the selected node finds no node from the tree as it was before.
+				h.Field<Control>("txtRearch").Text = "9";
+				h.Call("neuBRearch_Click", null, EventArgs.Empty);
+				Assert.Equal("Fee.Query.9", h.Tree.SelectedNode.Text);
 			});
 		}
 
