@@ -130,7 +130,7 @@ namespace SqlManager.Tests
 				Assert.Equal(new[] { "导入完毕！" }, h.Messages);
 				Assert.NotNull(h.Node("Fee\\Query\\Fee.Query.9"));
 				Assert.Null(h.Node("Reg\\Save\\Reg.Save.1"));
-				// A search from the selected node finds no node from the tree as it was before.
+				// A search from the selected node starts in the new tree, not at a node the import took out.
 				h.Field<Control>("txtRearch").Text = "9";
 				h.Call("neuBRearch_Click", null, EventArgs.Empty);
 				Assert.Equal("Fee.Query.9", h.Tree.SelectedNode.Text);
