@@ -178,38 +178,38 @@ namespace SqlManager
 
 			foreach(DataRow dr in ds.Tables["Com_Sql"].Rows)
 			{
-				TreeNode parnetNode=null;
+				TreeNode modualNode=null;
 				foreach(TreeNode tn in rootNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["MODUAL"].ToString().ToLower())
 					{
-						parnetNode=tn;
+						modualNode=tn;
 						break;
 					}
 				}
-				if(parnetNode==null)
+				if(modualNode==null)
 				{
-					parnetNode=new TreeNode(dr["MODUAL"].ToString(),0,1);
-					rootNode.Nodes.Add(parnetNode);
+					modualNode=new TreeNode(dr["MODUAL"].ToString(),0,1);
+					rootNode.Nodes.Add(modualNode);
 				}
 
-				TreeNode moduleNode=null;
-				foreach(TreeNode tn in parnetNode.Nodes)
+				TreeNode typeNode=null;
+				foreach(TreeNode tn in modualNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["TYPE"].ToString().ToLower())
 					{
-						moduleNode=tn;
+						typeNode=tn;
 						break;
 					}
 				}
-				if(moduleNode==null)
+				if(typeNode==null)
 				{
-					moduleNode=new TreeNode(dr["TYPE"].ToString(),0,1);
-					parnetNode.Nodes.Add(moduleNode);
+					typeNode=new TreeNode(dr["TYPE"].ToString(),0,1);
+					modualNode.Nodes.Add(typeNode);
 				}
 
 				TreeNode childNode=null;
-				foreach(TreeNode tn in moduleNode.Nodes)
+				foreach(TreeNode tn in typeNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["ID"].ToString().ToLower())
 					{
@@ -220,7 +220,7 @@ namespace SqlManager
 				if(childNode==null)
 				{
 					childNode=new TreeNode(dr["ID"].ToString(),2,3);
-					moduleNode.Nodes.Add(childNode);
+					typeNode.Nodes.Add(childNode);
 				}
 			}
 			rootNode.Expand();
@@ -706,38 +706,38 @@ namespace SqlManager
 			{
 				// Rows deleted since the last save stay in the table until then; they have no tree node.
 				if(dr.RowState==DataRowState.Deleted) continue;
-				TreeNode parnetNode=null;
+				TreeNode modualNode=null;
 				foreach(TreeNode tn in rootNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["MODUAL"].ToString().ToLower())
 					{
-						parnetNode=tn;
+						modualNode=tn;
 						break;
 					}
 				}
-				if(parnetNode==null)
+				if(modualNode==null)
 				{
-					parnetNode=new TreeNode(dr["MODUAL"].ToString(),0,1);
-					rootNode.Nodes.Add(parnetNode);
+					modualNode=new TreeNode(dr["MODUAL"].ToString(),0,1);
+					rootNode.Nodes.Add(modualNode);
 				}
 
-				TreeNode moduleNode=null;
-				foreach(TreeNode tn in parnetNode.Nodes)
+				TreeNode typeNode=null;
+				foreach(TreeNode tn in modualNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["TYPE"].ToString().ToLower())
 					{
-						moduleNode=tn;
+						typeNode=tn;
 						break;
 					}
 				}
-				if(moduleNode==null)
+				if(typeNode==null)
 				{
-					moduleNode=new TreeNode(dr["TYPE"].ToString(),0,1);
-					parnetNode.Nodes.Add(moduleNode);
+					typeNode=new TreeNode(dr["TYPE"].ToString(),0,1);
+					modualNode.Nodes.Add(typeNode);
 				}
 
 				TreeNode childNode=null;
-				foreach(TreeNode tn in moduleNode.Nodes)
+				foreach(TreeNode tn in typeNode.Nodes)
 				{
 					if(tn.Text.ToLower()==dr["ID"].ToString().ToLower())
 					{
@@ -748,7 +748,7 @@ namespace SqlManager
 				if(childNode==null)
 				{
 					childNode=new TreeNode(dr["ID"].ToString(),2,3);
-					moduleNode.Nodes.Add(childNode);
+					typeNode.Nodes.Add(childNode);
 				}
 			}
 			treeView.EndUpdate();
