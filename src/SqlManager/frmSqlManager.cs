@@ -1376,12 +1376,12 @@ namespace SqlManager
 			PublicTrans.BeginTransaction();
 			sql.SetTrans(PublicTrans.Trans);
 			bool allFlag=true;
-			bool step1Flag=false;
-			bool step2Flag=false;
-            bool step3Flag = false;
+			bool addFlag=false;
+			bool modifyFlag=false;
+            bool delFlag = false;
 
-			string step1ErrorMessage="";
-            string step2ErrorMessage = "";
+			string addErrorMessage="";
+            string modifyErrorMessage = "";
 			DataRow drTemp;
             NeuSqlManagerObject info;
 			// Deleted rows no longer expose current values, so the ID has to be read from the
@@ -1396,11 +1396,11 @@ namespace SqlManager
 				if(sql.deleteSqlInfo(info)==-1)
 				{
 					PublicTrans.RollBack();
-					step3Flag=true;
+					delFlag=true;
 					allFlag=false;
 				}
 			}
-			if(step3Flag)
+			if(delFlag)
 			{
 				MessageBox.Show("删除失败！");
                 Function.HideWaitForm();
@@ -1427,15 +1427,15 @@ namespace SqlManager
 				if(sql.UpdateSqlInfo(info)==-1)
 				{
 					PublicTrans.RollBack();
-					step2ErrorMessage=drTemp["id"].ToString();
-					step2ErrorMessage+="\n";
-					step2Flag=true;
+					modifyErrorMessage=drTemp["id"].ToString();
+					modifyErrorMessage+="\n";
+					modifyFlag=true;
 					allFlag=false;
 				}
 			}
-			if(step2Flag)
+			if(modifyFlag)
 			{
-                MessageBox.Show("修改失败\n" + step2ErrorMessage);
+                MessageBox.Show("修改失败\n" + modifyErrorMessage);
 				Function.HideWaitForm();
 			}
 
@@ -1455,15 +1455,15 @@ namespace SqlManager
 				if(sql.InsertSqlInfo(info)==-1)
 				{
 					PublicTrans.RollBack();
-					step1ErrorMessage=drTemp["id"].ToString();
-					step1ErrorMessage+="\n";
-					step1Flag=true;
+					addErrorMessage=drTemp["id"].ToString();
+					addErrorMessage+="\n";
+					addFlag=true;
 					allFlag=false;
 				}
 			}
-			if(step1Flag)
+			if(addFlag)
 			{
-				MessageBox.Show("添加失败！\n"+step1ErrorMessage);
+				MessageBox.Show("添加失败！\n"+addErrorMessage);
 				Function.HideWaitForm();
 			}
             Function.HideWaitForm();
