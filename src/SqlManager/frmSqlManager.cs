@@ -973,7 +973,7 @@ namespace SqlManager
 					if(tn!=this.neuTreeView.SelectedNode.Parent)
 					{
 						MenuItem mItem=this.MovemenuItem.MenuItems.Add(tn.Text);
-						mItem.Click+=new EventHandler(mItem_Click);
+						mItem.Click+=new EventHandler(moveTypeMenuItem_Click);
 					}
 				}
 				break;
@@ -987,7 +987,7 @@ namespace SqlManager
 						if(tn1!=this.neuTreeView.SelectedNode.Parent)
 						{
 							MenuItem nm=mm.MenuItems.Add(tn1.Text);
-							nm.Click+=new EventHandler(menuItem_Click);
+							nm.Click+=new EventHandler(moveSqlMenuItem_Click);
 						}
 					}
 				}
@@ -1000,13 +1000,11 @@ namespace SqlManager
 		/// pair. The tree node is then moved by cloning it, because a TreeNode cannot be added
 		/// under a second parent while it still belongs to the first.
 		/// </summary>
-		private void mItem_Click(object sender, System.EventArgs e)
+		private void moveTypeMenuItem_Click(object sender, System.EventArgs e)
 		{
 			MenuItem m=(MenuItem)sender;
 			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
-			int n=tempString.Length;
-			string condition="";
-			condition="MODUAL='"+tempString[1]+"'"+
+			string condition="MODUAL='"+tempString[1]+"'"+
 				"and TYPE='"+tempString[2]+"'";	
 			DataRow[] drs=ds.Tables["Com_Sql"].Select(condition);
 			foreach(DataRow dr in drs)
@@ -1030,14 +1028,12 @@ namespace SqlManager
 		/// Moves a single SQL leaf. The clicked item is the target type and its parent menu item is
 		/// the target module; both columns of the row are rewritten.
 		/// </summary>
-		private void menuItem_Click(object sender, System.EventArgs e)
+		private void moveSqlMenuItem_Click(object sender, System.EventArgs e)
 		{
 			MenuItem m=(MenuItem)sender;//子模块
 			MenuItem n=(MenuItem)m.Parent;//模块
 			string[] tempString=this.neuTreeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
-			int s=tempString.Length;
-			string condition="";
-			condition="MODUAL='"+tempString[1]+"'"+
+			string condition="MODUAL='"+tempString[1]+"'"+
 				"and TYPE='"+tempString[2]+"'"+"and ID='"+tempString[3]+"'";	
 			DataRow[] drs=ds.Tables["Com_Sql"].Select(condition);
 			foreach(DataRow dr in drs)
