@@ -142,13 +142,11 @@ namespace SqlManager
 												   };
 
 			Zalribex.HISFC.Management.Manager.Sql s = new Zalribex.HISFC.Management.Manager.Sql();
-			ArrayList al = new ArrayList();
-			al = s.QuerySqlInfo();
+			ArrayList al = s.QuerySqlInfo();
 
 			foreach (NeuSqlManagerObject n in al)
 			{
-				DataRowCollection dataRowCollection = dataTable.Rows;
-				dataRowCollection.Add(new object[] {n.ID,n.Name,n.Memo,
+				dataTable.Rows.Add(new object[] {n.ID,n.Name,n.Memo,
 													   n.Type,n.SpellCode,n.Modual,n.Input,n.Output,n.IsValid});
 			}
 		}
@@ -549,12 +547,12 @@ namespace SqlManager
 			{
 				foreach (XmlNode xmlNode in xn)
 				{
-					if(xmlNode.Attributes[0].Value.ToString()=="")
+					if(xmlNode.Attributes[0].Value=="")
 					{
 						continue;
 					}
                     NeuSqlManagerObject info = new NeuSqlManagerObject();
-                    info.ID = xmlNode.Attributes[0].Value.ToString(); 
+                    info.ID = xmlNode.Attributes[0].Value;
 					string sql=xmlNode.InnerText;
 					// When HisCode.xml leaves the old codes empty, the literal placeholders [父级编码]
 					// and [本级编码] are replaced instead. Replacement happens only when the matching
@@ -1257,9 +1255,7 @@ namespace SqlManager
 		private int RearchIDName(TreeView treeView,string compareString)
 		{
 			if (treeView.Nodes[0].Nodes.Count == 0) return 0;
-			System.Windows.Forms.TreeNode beginSearchNode = null;
-			beginSearchNode = treeView.Nodes[0];
-			beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]).Nodes[0];					
+			System.Windows.Forms.TreeNode beginSearchNode = getNextNotNullModualNode(treeView.Nodes[0].Nodes[0]).Nodes[0];
 			//开始搜索
 			while (true)
 			{					
@@ -1545,8 +1541,7 @@ namespace SqlManager
 			}
 			else
 			{
-                beginSearchNode = treeView.Nodes[0];
-				beginSearchNode = getNextNotNullModualNode(beginSearchNode.Nodes[0]);
+				beginSearchNode = getNextNotNullModualNode(treeView.Nodes[0].Nodes[0]);
 				if (beginSearchNode != null) beginSearchNode = beginSearchNode.Nodes[0];
 			}
             //开始搜索
@@ -1643,8 +1638,7 @@ namespace SqlManager
 			{
 				return nextNode.Nodes[0];
 			}
-			TreeNode nextNode1 = node.Parent.Parent.NextNode;
-			nextNode = getNextNotNullModualNode(nextNode1);
+			nextNode = getNextNotNullModualNode(node.Parent.Parent.NextNode);
 			if (nextNode != null)
 			{
 				return nextNode.Nodes[0];
