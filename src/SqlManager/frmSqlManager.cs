@@ -979,13 +979,13 @@ namespace SqlManager
 				case 4:
 				foreach(TreeNode tn in this.neuTreeView.Nodes[0].Nodes)
 				{
-					MenuItem mm=this.MovemenuItem.MenuItems.Add(tn.Text);
+					MenuItem modualItem=this.MovemenuItem.MenuItems.Add(tn.Text);
 					foreach(TreeNode tn1 in tn.Nodes)
 					{
 						if(tn1!=this.neuTreeView.SelectedNode.Parent)
 						{
-							MenuItem nm=mm.MenuItems.Add(tn1.Text);
-							nm.Click+=new EventHandler(moveSqlMenuItem_Click);
+							MenuItem typeItem=modualItem.MenuItems.Add(tn1.Text);
+							typeItem.Click+=new EventHandler(moveSqlMenuItem_Click);
 						}
 					}
 				}
@@ -1175,8 +1175,8 @@ namespace SqlManager
 		{
 			string[] tempString=null;
 			DataRow[] drs=null;
-			DataRow[] sd=null;
-			DataRow[] tt=null;
+			DataRow[] typeDrs=null;
+			DataRow[] idDrs=null;
 			// n is the depth of the node being renamed. The module and type cases reject names
 			// over 21 characters, and also a name that duplicates a sibling. The ID case instead
 			// checks the whole tree, because IDs are the table's primary key.
@@ -1217,8 +1217,8 @@ namespace SqlManager
 						return -1;
 					}
 					tempString=treeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
-					sd= ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+"and TYPE='"+oldText.Replace("'","''")+"'");
-					foreach(DataRow dr in sd)
+					typeDrs= ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+"and TYPE='"+oldText.Replace("'","''")+"'");
+					foreach(DataRow dr in typeDrs)
 					{
 						dr["TYPE"]=NewText;
 					}
@@ -1235,9 +1235,9 @@ namespace SqlManager
 						return -1;
 					}
 					tempString=treeView.SelectedNode.FullPath.Replace("'","''").Split('\\');
-					tt = ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+
+					idDrs = ds.Tables["Com_Sql"].Select("MODUAL='"+tempString[1]+"'"+
 						"and TYPE='"+tempString[2]+"'"+"and ID='"+oldText.Replace("'","''")+"'");
-					foreach(DataRow dr in tt)
+					foreach(DataRow dr in idDrs)
 					{
 						dr["ID"]=NewText;
 					}
