@@ -225,7 +225,7 @@ namespace SqlManager
 			tv.EndUpdate();
 		}
 
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void frmSqlManager_Load(object sender, System.EventArgs e)
 		{
 			ds = new DataSet();
 			initialTable();
@@ -2242,7 +2242,7 @@ namespace SqlManager
             this.Name = "frmSqlManager";
             this.Text = "Sql管理工具";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmSqlManager_FormClosing);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.frmSqlManager_Load);
             this.Controls.SetChildIndex(this.neuLabel1, 0);
             this.Controls.SetChildIndex(this.neuBRearch, 0);
             this.Controls.SetChildIndex(this.checkBoxRoot, 0);
